@@ -1,0 +1,14 @@
+using Ixlezo.TaskScheduling;
+using Microsoft.EntityFrameworkCore;
+using Volo.Abp.Data;
+using Volo.Abp.EntityFrameworkCore;
+
+namespace Ixlezo.RL;
+[ConnectionStringName(TaskSchedulingDbProperties.ConnectionStringCoalManagerName)]
+public class CoalManagerDbContext : AbpDbContext<CoalManagerDbContext>, ICoalManagerDbContext
+{
+    public CoalManagerDbContext(DbContextOptions<CoalManagerDbContext> options) : base(options)
+    {
+
+    }
+}

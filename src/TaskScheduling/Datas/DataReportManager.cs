@@ -1,0 +1,8 @@
+using Volo.Abp;
+using Volo.Abp.Domain.Entities;
+
+namespace Ixlezo.TaskScheduling.Datas;
+public class DataReportManager 
+{
+   
+}
