@@ -12,6 +12,7 @@ using System.Net.Http;
 using Volo.Abp.Domain.Services;
 using System.Transactions;
 using Dapper;
+using Microsoft.Extensions.Configuration;
 
 namespace Ixlezo.TaskScheduling
 {
@@ -19,11 +20,12 @@ namespace Ixlezo.TaskScheduling
     {
 
         private readonly IHttpClientFactory _httpClientFactory;
-        private string _baseUrl = "http://203.0.113.10:8084/workflow"; //Activity的根路径
+        private string _baseUrl = "http://203.0.113.10:8084/workflow"; //Activity的根路径, Workflow:BaseUrl
 
-        public ActiviWorkflowManager(IHttpClientFactory httpClientFactory)
+        public ActiviWorkflowManager(IHttpClientFactory httpClientFactory, IConfiguration configuration)
         {
             _httpClientFactory = httpClientFactory;
+            _baseUrl = configuration["Workflow:BaseUrl"] ?? _baseUrl;
         }
 
 

@@ -1,19 +1,16 @@
 /*
  * Publishes retained string messages to an MQTT broker through one shared client that Instance
- * creates on first read. The broker address and port are fixed in static fields. As a result, the
- * first PublishStringAsync call also builds the client, attaches console logging for connect,
- * disconnect and received messages, and starts the connection.
+ * creates on first read. The broker address and port are static fields, which the module sets from
+ * configuration. As a result, the first PublishStringAsync call also builds the client, attaches
+ * console logging for connect, disconnect and received messages, and connects before it publishes.
  */
 using System;
 using System.Threading;
 using System.Threading.Tasks;
 
 using MQTTnet;
-using MQTTnet.Client;
-using MQTTnet.Client.Options;
 
 
-using MQTTnet.Server;
 using MQTTnet.Protocol;
 
 
@@ -21,9 +18,9 @@ namespace Ixlezo.TaskScheduling
 {
     public static class MqttClientHelper
     {
-        private static readonly string Ip = "203.0.113.10";
+        internal static string Ip = "203.0.113.10";
 
-        private static readonly int Port = 8084;
+        internal static int Port = 8084;
         private static readonly object _locker = new object();
         private static IMqttClient _instance = null;
 
@@ -71,34 +68,37 @@ namespace Ixlezo.TaskScheduling
                                 .WithClientId("TaskScheduling") // 设置客户端ID
                                 .Build();
                             
-                            var factory = new MqttFactory();
+                            var factory = new MqttClientFactory();
                             _instance = factory.CreateMqttClient();
 
                             // 设置MQTT客户端连接事件
-                            _instance.UseConnectedHandler(e =>
+                            _instance.ConnectedAsync += e =>
                             {
                                 Console.WriteLine("Connected to MQTT Broker");
-                            });
+                                return Task.CompletedTask;
+                            };
 
                             // 设置MQTT客户端断开连接事件
-                            _instance.UseDisconnectedHandler(e =>
+                            _instance.DisconnectedAsync += e =>
                             {
                                 Console.WriteLine("Disconnected from MQTT Broker");
                                  // Reconnects with the options captured when the client was built,
                                  // so the address, port and client ID stay the same.
                                  _instance.ConnectAsync(options, CancellationToken.None);
-                            });
+                                 return Task.CompletedTask;
+                            };
 
                             // 设置MQTT客户端消息接收事件
-                            _instance.UseApplicationMessageReceivedHandler(e =>
+                            _instance.ApplicationMessageReceivedAsync += e =>
                             {
                                 Console.WriteLine($"Received message: {e.ApplicationMessage.Payload}");
-                            });
+                                return Task.CompletedTask;
+                            };
 
 
 
 
-                            _instance.ConnectAsync(options, CancellationToken.None);
+                            _instance.ConnectAsync(options, CancellationToken.None).GetAwaiter().GetResult();
                         }
                     }
                 }

@@ -1,0 +1,6 @@
+namespace Ixlezo.TaskScheduling
+{
+    public enum EnumParamType
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using Volo.Abp.Modularity;
+
+namespace Ixlezo.TaskScheduling;
+
+public class TaskSchedulingDomainSharedModule : AbpModule
+{
+}
