@@ -31,7 +31,7 @@ public class Instance
     public Dictionary<string, JsonElement> Variables = new();
 }
 
-public record Range(string? StarTime, string? EndTime);
+public record TimeRange(string? StarTime, string? EndTime);
 public record ModelRequest(string? ModelId, string? Key);
 public record StartRequest(string? StartId, string? ProcessDefinitionId, Dictionary<string, List<string>>? GroupCode, Dictionary<string, JsonElement>? BusinessVariables);
 public record ClaimRequest(string? Processinstanceid, string? WorkId, Dictionary<string, JsonElement>? BusinessVariables);
@@ -166,7 +166,7 @@ public static class Server
 
         async Task<IResult> Monitor(HttpRequest http, int code)
         {
-            var range = await Body<Range>(http);
+            var range = await Body<TimeRange>(http);
             DateTime? from = null, to = null;
             try
             {
