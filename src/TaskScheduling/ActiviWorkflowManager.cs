@@ -20,7 +20,7 @@ namespace Ixlezo.TaskScheduling
     {
 
         private readonly IHttpClientFactory _httpClientFactory;
-        private string _baseUrl = "http://203.0.113.10:8084/workflow"; //Activity的根路径, Workflow:BaseUrl
+        private string _baseUrl = "http://203.0.113.10:8084/workflow"; //Activity的根路径
 
         public ActiviWorkflowManager(IHttpClientFactory httpClientFactory, IConfiguration configuration)
         {
