@@ -32,9 +32,10 @@ namespace Ixlezo.TaskScheduling
         /// </summary>
         public static List<string> GetKeys()
         {
-            var database = Database;
-            return Connection().GetServers()
-                .SelectMany(server => server.Keys(database.Database))
+            var connection = Connection();
+            var database = connection.GetDatabase().Database;
+            return connection.GetServers()
+                .SelectMany(server => server.Keys(database))
                 .Select(key => (string)key)
                 .Distinct()
                 .ToList();
