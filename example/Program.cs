@@ -33,7 +33,7 @@ public static class Program
   values [KEY...] | keys
   sampling O1 NAME...
   qs-code OPER O1
-  prep-records | rename-people NAME";
+  prep-records | rename-people OLD_NAME NAME";
 
     private static readonly JsonSerializerOptions Json = new()
     {
@@ -107,7 +107,7 @@ public static class Program
             "sampling" => await services.GetRequiredService<AutoSamplingNotifyRepository>().GetAutoSamplingFlagAsync(args.Skip(2).ToList(), Arg(1)),
             "qs-code" => await services.GetRequiredService<QsCodeRepository>().GetCodeAsync(Arg(1), Arg(2)),
             "prep-records" => await services.GetRequiredService<SamplePreparationRecRepository>().GetAllPersonNamesAsync(),
-            "rename-people" => await services.GetRequiredService<SamplePreparationRecRepository>().UpdatePersonNamesAsync(Arg(1)),
+            "rename-people" => await services.GetRequiredService<SamplePreparationRecRepository>().UpdatePersonNamesAsync(Arg(1), Arg(2)),
             _ => throw new ArgumentException($"unknown command {args[0]}."),
         };
     }

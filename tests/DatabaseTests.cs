@@ -60,8 +60,8 @@ public class DatabaseTests(AppFixture app)
         var record = Assert.Single(await repository.GetAllPersonNamesAsync());
         Assert.Equal((1L, "M1", "张三"), (record.Id, record.SampleID, record.UserName));
 
-        Assert.Equal(2, await repository.UpdatePersonNamesAsync("王五"));
+        Assert.Equal(1, await repository.UpdatePersonNamesAsync("张三", "王五"));
         using var connection = new SqliteConnection(app.RLWeb);
-        Assert.Equal(["王五", "王五"], connection.Query<string>("select Name from People"));
+        Assert.Equal(["王五", "李四"], connection.Query<string>("select Name from People order by rowid"));
     }
 }

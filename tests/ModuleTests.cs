@@ -28,5 +28,9 @@ public class ModuleTests(AppFixture app)
         Assert.Null(paramTask.PropertyKey);
         paramTask.SetPropertyKey("Prep:Speed");
         Assert.Equal(("Prep:Speed", "42", "-"), (paramTask.PropertyKey, paramTask.PropertyValue, paramTask.TaskMsg));
+
+        var configId = Guid.NewGuid();
+        var node = new BizflowNode(configId, "prepare", "制样", default);
+        Assert.Equal((configId, "prepare", "制样"), (node.BizflowConfigId, node.WorkflowNodeKey, node.WorkflowNodeName));
     }
 }

@@ -1,3 +1,5 @@
+using System.Net;
+using System.Net.Sockets;
 using MQTTnet;
 
 namespace Ixlezo.TaskScheduling.Tests;
@@ -22,6 +24,27 @@ public class MqttTests
     [Fact]
     public async Task FirstPublishReachesASubscriberAndIsRetainedForLaterOnes()
     {
+        // A broker that closes every connection: the failed connect is tried once, not again and again,
+        // and the next read of Instance connects anew.
+        var closing = new TcpListener(IPAddress.Loopback, 0);
+        closing.Start();
+        var attempts = 0;
+        _ = Task.Run(async () =>
+        {
+            while (true)
+            {
+                (await closing.AcceptSocketAsync()).Dispose();
+                Interlocked.Increment(ref attempts);
+            }
+        });
+        var port = MqttClientHelper.Port;
+        MqttClientHelper.Port = ((IPEndPoint)closing.LocalEndpoint).Port;
+        await Assert.ThrowsAnyAsync<Exception>(() => MqttClientHelper.PublishStringAsync("tests/none", "x"));
+        await Task.Delay(500);
+        Assert.Equal(1, attempts);
+        MqttClientHelper.Port = port;
+        closing.Stop();
+
         var topic = $"tests/{Guid.NewGuid():N}";
         var (early, earlyReceived) = await Subscribe(topic);
 

@@ -57,6 +57,7 @@ public class WorkflowTests(AppFixture app)
         var today = DateTime.Now.ToString("yyyy-MM-dd");
         var active = Assert.Single(await _workflow.GetProcessInstance($"{today} 00:00:00", $"{today} 23:59:59", EnumWorkflowInstanceStas.已激活), i => i.Id == instanceId);
         Assert.Contains("批次： 1 2", active.WorkflowInstanceContdesc);
+        Assert.Empty(active.ExtraProperties);
         Assert.DoesNotContain(await _workflow.GetProcessInstance("2020-01-01 00:00:00", "2020-12-31 23:59:59", EnumWorkflowInstanceStas.已激活), i => i.Id == instanceId);
 
         Assert.Equal(-1, (await _workflow.ExecWorkflowInstance(instanceId, "li", null!)).Code);

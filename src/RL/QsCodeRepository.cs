@@ -78,7 +78,7 @@ select 编号 from 全水样
                                             [三次编号] = @TargetCode
                                             ";
 
-    private static Random random = new Random();
+    private static Random random = Random.Shared;
 
 
 

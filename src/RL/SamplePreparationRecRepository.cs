@@ -39,11 +39,11 @@ namespace Ixlezo.RL
 
         }
         //更新人员姓名
-        public virtual async Task< int> UpdatePersonNamesAsync(string name)
+        public virtual async Task< int> UpdatePersonNamesAsync(string oldName, string name)
         {
             var connection = await GetDbConnectionAsync();
 
-            var result = await connection.ExecuteAsync("update People set Name = @NewName", new { NewName = name },transaction: await GetDbTransactionAsync());
+            var result = await connection.ExecuteAsync("update People set Name = @NewName where Name = @OldName", new { NewName = name, OldName = oldName },transaction: await GetDbTransactionAsync());
             return result;
         }
 

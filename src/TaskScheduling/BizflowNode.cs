@@ -130,6 +130,9 @@ namespace Ixlezo.TaskScheduling
 
         public BizflowNode(Guid workflowTypeId, string workflowModelId, string processNodeName, EnumBizflowNodeType workflowNodeType)
         {
+            BizflowConfigId = workflowTypeId;
+            WorkflowNodeKey = workflowModelId;
+            WorkflowNodeName = processNodeName;
             WorkflowNodeType = workflowNodeType;
             ExtraProperties = new ExtraPropertyDictionary();
         }

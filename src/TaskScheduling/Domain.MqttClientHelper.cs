@@ -53,14 +53,14 @@ namespace Ixlezo.TaskScheduling
                     throw new Exception("连接字符串未设置！");
                 }
 
-                // The lock is only taken while no client exists, so reads after the first creation
-                // return the stored client without locking.
-                if (_instance == null)
+                // The lock is only taken while no connected client exists, so a read during the first
+                // connect waits for it, and reads after it return the stored client without locking.
+                if (_instance == null || !_instance.IsConnected)
                 {
                     lock (_locker)
                     {
                         // Checked again inside the lock so two threads racing on the first read
-                        // create only one client.
+                        // create only one client; a client that is not connected is released first.
                         if (_instance == null || !_instance.IsConnected)
                         {
                             var options = new MqttClientOptionsBuilder()
@@ -69,6 +69,7 @@ namespace Ixlezo.TaskScheduling
                                 .Build();
                             
                             var factory = new MqttClientFactory();
+                            _instance?.Dispose();
                             _instance = factory.CreateMqttClient();
 
                             // 设置MQTT客户端连接事件
@@ -79,19 +80,22 @@ namespace Ixlezo.TaskScheduling
                             };
 
                             // 设置MQTT客户端断开连接事件
-                            _instance.DisconnectedAsync += e =>
+                            _instance.DisconnectedAsync += async e =>
                             {
                                 Console.WriteLine("Disconnected from MQTT Broker");
-                                 // Reconnects with the options captured when the client was built,
-                                 // so the address, port and client ID stay the same.
-                                 _instance.ConnectAsync(options, CancellationToken.None);
-                                 return Task.CompletedTask;
+                                 // Reconnects a dropped connection with the options captured when the client
+                                 // was built, so the address, port and client ID stay the same. A failed
+                                 // connect is not retried here; the next read of Instance connects anew.
+                                 if (e.ClientWasConnected)
+                                 {
+                                     await _instance.ConnectAsync(options, CancellationToken.None);
+                                 }
                             };
 
                             // 设置MQTT客户端消息接收事件
                             _instance.ApplicationMessageReceivedAsync += e =>
                             {
-                                Console.WriteLine($"Received message: {e.ApplicationMessage.Payload}");
+                                Console.WriteLine($"Received message: {e.ApplicationMessage.ConvertPayloadToString()}");
                                 return Task.CompletedTask;
                             };
 

@@ -59,5 +59,10 @@ namespace Ixlezo.TaskScheduling
         /// <inheritdoc/>
 
         public virtual ExtraPropertyDictionary ExtraProperties { get; protected set; }
+
+        public WorkflowInstance()
+        {
+            ExtraProperties = new ExtraPropertyDictionary();
+        }
     }
 }
