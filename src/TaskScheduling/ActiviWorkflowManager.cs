@@ -8,7 +8,6 @@ using System.Text.Json;
 using System.Text;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
-using System.Net.Http;
 using Volo.Abp.Domain.Services;
 using System.Transactions;
 using Dapper;
@@ -252,7 +251,6 @@ namespace Ixlezo.TaskScheduling
                     foreach (var item2 in item.variableMap)
                     {
                         var fieldKey = item2.Key;
-                        var propSB = new StringBuilder();
                         var propValueJsonElement = (JsonElement)item2.Value;
 
                         //根据流水定义的业务类型属性 -》取业务变量中文名
@@ -354,8 +352,7 @@ namespace Ixlezo.TaskScheduling
             if (response.StatusCode == System.Net.HttpStatusCode.OK)
             {
                 //请求返回的是Json格式的数据
-                var msg = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
-                res.Msg = msg;
+                res.Msg = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
                 return res;
             }
             else
@@ -388,8 +385,7 @@ namespace Ixlezo.TaskScheduling
             if (response.StatusCode == System.Net.HttpStatusCode.OK)
             {
                 //请求返回的是Json格式的数据
-                var msg = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
-                res.Msg = msg;
+                res.Msg = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
                 return res;
             }
             else
@@ -462,7 +458,6 @@ namespace Ixlezo.TaskScheduling
                     foreach (var item2 in item.variableMap)
                     {
                         var fieldKey = item2.Key;
-                        var propSB = new StringBuilder();
                         var propValueJsonElement = (JsonElement)item2.Value;
 
                         //根据流水定义的业务类型属性 -》取业务变量中文名

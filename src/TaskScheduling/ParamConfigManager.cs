@@ -10,9 +10,6 @@ using Volo.Abp.Domain.Services;
 using System.Threading.Tasks;
 
 
-using MQTTnet;
-
-
 namespace Ixlezo.TaskScheduling
 {
     public class ParamConfigManager : DomainService

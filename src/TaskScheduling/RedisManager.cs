@@ -7,9 +7,6 @@ using StackExchange.Redis;
 using Volo.Abp.Domain.Services;
 using System.Threading.Tasks;
 
-
-using MQTTnet;
-
 namespace Ixlezo.TaskScheduling
 {
     public class RedisManager : DomainService
