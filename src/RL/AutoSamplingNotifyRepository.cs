@@ -46,8 +46,8 @@ namespace Ixlezo.RL
                 return new Tuple<bool, string>(true, "分析样");
             }
 
-            var qsScampleCount = connection.ExecuteScalar<int>(SQL_SAMPLEPREPARATIONREC_QS, new { n1 = names, o1 = o1 });
-            if (qsScampleCount > 0)
+            var qsSampleCount = connection.ExecuteScalar<int>(SQL_SAMPLEPREPARATIONREC_QS, new { n1 = names, o1 = o1 });
+            if (qsSampleCount > 0)
             {
                 return new Tuple<bool, string>(true, "全水样");
             }
